@@ -220,3 +220,187 @@ public class splashScenes
         spls.Call("ShowSpl", currentActivity);
     }
 }
+public class interstitialScenes : ATInterstitialAdListener
+{
+    private static string mPlacementId_interstitial_all = "YOUR_INTERSTITIAL_PLACEMENT_ID";
+    private static string mPlacementId_interstitial_heigh = "YOUR_HEIGH_INTERSTITIAL_PLACEMENT_ID";
+
+    public interstitialScenes()
+    {
+        ATInterstitialAd.Instance.setListener(this);
+        loadInterstitialAd();
+    }
+
+    public void loadInterstitialAd()
+    {
+        Debug.Log("interstitialScenes::loadInterstitialAd");
+        ATInterstitialAd.Instance.loadInterstitialAd(mPlacementId_interstitial_all);
+    }
+
+    public void loadHeighInterstitialAd()
+    {
+        Debug.Log("interstitialScenes::loadHeighInterstitialAd");
+        ATInterstitialAd.Instance.loadInterstitialAd(mPlacementId_interstitial_heigh);
+    }
+
+    public bool isReady()
+    {
+        return ATInterstitialAd.Instance.hasInterstitialAdReady(mPlacementId_interstitial_all);
+    }
+
+    public bool isHeighReady()
+    {
+        return ATInterstitialAd.Instance.hasInterstitialAdReady(mPlacementId_interstitial_heigh);
+    }
+
+    public void showInterstitialAd(bool isopenFee)
+    {
+        Debug.Log("interstitialScenes::showInterstitialAd " + isopenFee);
+        ATInterstitialAd.Instance.showInterstitialAd(mPlacementId_interstitial_all);
+    }
+
+    public void showHeighInterstitialAd(bool isopenFee)
+    {
+        Debug.Log("interstitialScenes::showHeighInterstitialAd " + isopenFee);
+        ATInterstitialAd.Instance.showInterstitialAd(mPlacementId_interstitial_heigh);
+    }
+
+    public void onInterstitialAdLoad(string placementId)
+    {
+        Debug.Log("Developer onInterstitialAdLoad------" + placementId);
+    }
+
+    public void onInterstitialAdShow(string placementId, ATCallbackInfo callbackInfo)
+    {
+    }
+
+    /// <summary>
+    /// 普通插屏关闭后加载下一个；高价插屏由 InterstitialCloseFun 里的回调重新加载
+    /// </summary>
+    public void onInterstitialAdClose(string placementId, ATCallbackInfo callbackInfo)
+    {
+        if (placementId == mPlacementId_interstitial_all)
+        {
+            loadInterstitialAd();
+        }
+        ATSDKManager.Get.InterstitialCloseFun();
+    }
+}
+public class vidoeScenes : ATRewardedVideoListener
+{
+    private static string mPlacementId_rewardvideo_all = "YOUR_REWARDVIDEO_PLACEMENT_ID";
+    private static string mPlacementId_rewardvideo_heigh = "YOUR_HEIGH_REWARDVIDEO_PLACEMENT_ID";
+
+    public vidoeScenes()
+    {
+        ATRewardedVideo.Instance.setListener(this);
+        loadVideo();
+    }
+
+    public void loadVideo()
+    {
+        Debug.Log("vidoeScenes::loadVideo");
+        ATRewardedVideo.Instance.loadVideoAd(mPlacementId_rewardvideo_all);
+    }
+
+    public void loadHeighVideo()
+    {
+        Debug.Log("vidoeScenes::loadHeighVideo");
+        ATRewardedVideo.Instance.loadVideoAd(mPlacementId_rewardvideo_heigh);
+    }
+
+    public bool isReady()
+    {
+        return ATRewardedVideo.Instance.hasAdReady(mPlacementId_rewardvideo_all);
+    }
+
+    public bool isHeighReady()
+    {
+        return ATRewardedVideo.Instance.hasAdReady(mPlacementId_rewardvideo_heigh);
+    }
+
+    public void showVideo()
+    {
+        Debug.Log("vidoeScenes::showVideo");
+        ATRewardedVideo.Instance.showAd(mPlacementId_rewardvideo_all);
+    }
+
+    public void showHeighVideo()
+    {
+        Debug.Log("vidoeScenes::showHeighVideo");
+        ATRewardedVideo.Instance.showAd(mPlacementId_rewardvideo_heigh);
+    }
+
+    public void onRewardedVideoAdLoaded(string placementId)
+    {
+        Debug.Log("Developer onRewardedVideoAdLoaded------" + placementId);
+    }
+
+    public void onRewardedVideoAdPlayStart(string placementId, ATCallbackInfo callbackInfo)
+    {
+    }
+
+    public void onReward(string placementId, ATCallbackInfo callbackInfo)
+    {
+        ATSDKManager.Get.rewardAwardFun();
+    }
+
+    /// <summary>
+    /// 播完后加载同一档的下一个视频
+    /// </summary>
+    public void onRewardedVideoAdPlayClosed(string placementId, bool isReward, ATCallbackInfo callbackInfo)
+    {
+        if (placementId == mPlacementId_rewardvideo_heigh)
+        {
+            loadHeighVideo();
+        }
+        else
+        {
+            loadVideo();
+        }
+    }
+}
+public class nativeScenes : ATNativeAdListener
+{
+    private static string mPlacementId_native_all = "YOUR_NATIVE_PLACEMENT_ID";
+
+    public nativeScenes()
+    {
+        ATNativeAd.Instance.setListener(this);
+        loadNative();
+    }
+
+    public void loadNative()
+    {
+        Debug.Log("nativeScenes::loadNative");
+        ATNativeAd.Instance.loadNativeAd(mPlacementId_native_all);
+    }
+
+    /// <summary>
+    /// 展示后加载下一个
+    /// </summary>
+    public void showNative()
+    {
+        Debug.Log("nativeScenes::showNative");
+        if (ATNativeAd.Instance.hasAdReady(mPlacementId_native_all))
+        {
+            ATNativeAd.Instance.showNativeAd(mPlacementId_native_all);
+        }
+        loadNative();
+    }
+
+    public void cleanView()
+    {
+        Debug.Log("nativeScenes::cleanView");
+        ATNativeAd.Instance.cleanAdView(mPlacementId_native_all);
+    }
+
+    public void onAdLoaded(string placementId)
+    {
+        Debug.Log("Developer nativeScenes::onAdLoaded------" + placementId);
+    }
+
+    public void onAdImpressed(string placementId, ATCallbackInfo callbackInfo)
+    {
+    }
+}

@@ -1,0 +1,8 @@
+public enum CupEnum
+{
+    Idle,
+    Tween,
+    Up,
+    Dao,
+    BeDao
+}
