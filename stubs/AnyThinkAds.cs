@@ -66,22 +66,28 @@ namespace AnyThinkAds.Api
         internal static void Load(string placementId, Action onLoaded)
         {
             Debug.Log("AnyThink load " + placementId);
-            Hidden<ATAdService>.Get.StartCoroutine(Hidden<ATAdService>.Get.Loading(placementId, onLoaded));
-        }
-
-        IEnumerator Loading(string placementId, Action onLoaded)
-        {
-            yield return new WaitForSeconds(1);
-            ready.Add(placementId);
-            onLoaded();
+            Later(1, () =>
+            {
+                Hidden<ATAdService>.Get.ready.Add(placementId);
+                onLoaded();
+            });
         }
 
         internal static bool Ready(string placementId) => Hidden<ATAdService>.Get.ready.Contains(placementId);
 
-        internal static bool Show(string placementId)
+        /// A ready ad is used up; its callbacks come on the next frame, as the ad plays apart from the game.
+        internal static void Show(string placementId, Action callbacks)
         {
             Debug.Log("AnyThink show " + placementId + (Ready(placementId) ? "" : " (not ready)"));
-            return Hidden<ATAdService>.Get.ready.Remove(placementId);
+            if (Hidden<ATAdService>.Get.ready.Remove(placementId)) Later(0, callbacks);
+        }
+
+        static void Later(float seconds, Action action) => Hidden<ATAdService>.Get.StartCoroutine(Wait(seconds, action));
+
+        static IEnumerator Wait(float seconds, Action action)
+        {
+            yield return new WaitForSeconds(seconds);
+            action();
         }
     }
 
@@ -112,12 +118,11 @@ namespace AnyThinkAds.Api
         public void setListener(ATInterstitialAdListener listener) => this.listener = listener;
         public void loadInterstitialAd(string placementId) => ATAdService.Load(placementId, () => listener?.onInterstitialAdLoad(placementId));
         public bool hasInterstitialAdReady(string placementId) => ATAdService.Ready(placementId);
-        public void showInterstitialAd(string placementId)
+        public void showInterstitialAd(string placementId) => ATAdService.Show(placementId, () =>
         {
-            if (!ATAdService.Show(placementId)) return;
             listener?.onInterstitialAdShow(placementId, new ATCallbackInfo());
             listener?.onInterstitialAdClose(placementId, new ATCallbackInfo());
-        }
+        });
     }
 
     public class ATRewardedVideo
@@ -127,13 +132,12 @@ namespace AnyThinkAds.Api
         public void setListener(ATRewardedVideoListener listener) => this.listener = listener;
         public void loadVideoAd(string placementId) => ATAdService.Load(placementId, () => listener?.onRewardedVideoAdLoaded(placementId));
         public bool hasAdReady(string placementId) => ATAdService.Ready(placementId);
-        public void showAd(string placementId)
+        public void showAd(string placementId) => ATAdService.Show(placementId, () =>
         {
-            if (!ATAdService.Show(placementId)) return;
             listener?.onRewardedVideoAdPlayStart(placementId, new ATCallbackInfo());
             listener?.onReward(placementId, new ATCallbackInfo());
             listener?.onRewardedVideoAdPlayClosed(placementId, true, new ATCallbackInfo());
-        }
+        });
     }
 
     public class ATNativeAd
@@ -143,10 +147,7 @@ namespace AnyThinkAds.Api
         public void setListener(ATNativeAdListener listener) => this.listener = listener;
         public void loadNativeAd(string placementId) => ATAdService.Load(placementId, () => listener?.onAdLoaded(placementId));
         public bool hasAdReady(string placementId) => ATAdService.Ready(placementId);
-        public void showNativeAd(string placementId)
-        {
-            if (ATAdService.Show(placementId)) listener?.onAdImpressed(placementId, new ATCallbackInfo());
-        }
+        public void showNativeAd(string placementId) => ATAdService.Show(placementId, () => listener?.onAdImpressed(placementId, new ATCallbackInfo()));
         public void cleanAdView(string placementId) => Debug.Log("AnyThink clean native " + placementId);
     }
 }
