@@ -16,7 +16,7 @@ namespace UnityEngine
         internal virtual bool Dead => false;
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || (a is null || a.Dead) && (b is null || b.Dead);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object o) => o is Object other && this == other;
+        public override bool Equals(object o) => base.Equals(o);
         public override int GetHashCode() => base.GetHashCode();
         public static void Destroy(Object obj, float t = 0) => Engine.timers.Add((Time.time + t, () => Engine.Kill((obj as Component)?.gameObject ?? (GameObject)obj)));
         public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).kept = true;
@@ -356,9 +356,10 @@ namespace UnityEngine
                 LoadScene(scene);
             }
             var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.comps.OfType<MonoBehaviour>()).ToList();
+            var waiting = routines.ToList();
             foreach (MonoBehaviour mb in live.Where(m => !m.started && m.enabled)) { mb.started = true; Call(mb, "Start"); }
             foreach (MonoBehaviour mb in live.Where(m => m.started && m.enabled && m != null && m.gameObject.activeInHierarchy)) Call(mb, "Update");
-            foreach (Routine co in routines.ToList())
+            foreach (Routine co in waiting)
                 if (co.until <= Time.time) Step(co);
             routines.RemoveAll(co => co.stack.Count == 0);
             Flush();
