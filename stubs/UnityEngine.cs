@@ -26,7 +26,7 @@ namespace UnityEngine
             bool building = Engine.building;
             Engine.building = true;
             GameObject clone = Engine.Clone(original as GameObject ?? ((Component)(Object)original).gameObject, map, null);
-            foreach (var pair in map.Where(p => p.Key is MonoBehaviour))
+            foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform)))
                 foreach (FieldInfo f in pair.Key.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
                     if (f.FieldType.IsValueType || f.FieldType == typeof(string) || typeof(Object).IsAssignableFrom(f.FieldType))
                     {
@@ -430,9 +430,6 @@ namespace UnityEngine
             rt.localPosition = src.localPosition; rt.localScale = src.localScale; rt.sizeDelta = src.sizeDelta; rt.pivot = src.pivot;
             map[src] = rt;
             foreach (Component c in source.comps.Where(c => !(c is Transform))) map[c] = go.AddComponent(c.GetType());
-            foreach (Component c in source.comps.Where(c => !(c is MonoBehaviour) && !(c is Transform)))
-                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string)))
-                    f.SetValue(map[c], f.GetValue(c));
             rt.SetParent(parent, false);
             foreach (Transform child in source.transform.children) Clone(child.gameObject, map, rt);
             return go;
