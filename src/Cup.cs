@@ -362,9 +362,7 @@ public class Cup : MonoBehaviour
         {
             cupEnum = CupEnum.Up;
         });
-        // The event point is always taken from the cup at index 2 in levelAllCups, not from this
-        // cup.
-        TypeEventSystem.SendEvent(new CupPickUp() { cupPoint = PlayCtr.Ins.levelAllCups[2].zhongPoint });
+        TypeEventSystem.SendEvent(new CupPickUp() { cupPoint = zhongPoint });
         return true;
     }
 

@@ -489,8 +489,8 @@ public class PlayCtr : MonoBehaviour
    /// </summary>
     public void NextLevel()
     {
-        StatisticsManager.Get.StartLevel(DataManager.Get.levelid);
         DataManager.Get.levelid++;
+        StatisticsManager.Get.StartLevel(DataManager.Get.levelid);
         InitLevelCups(LevelConfigManager.GetLevel(DataManager.Get.levelid));
         UIManager.Get.OpenUI<StartBeforePanel>();
     }

@@ -38,6 +38,6 @@ public class ReStartPanel : BaseUI
     public override void Hide()
     {
         base.Hide();
-        ATSDKManager.Get.nativeScenes.cleanView();
+        ATSDKManager.Get.nativeScenes?.cleanView();
     }
 }

@@ -11,6 +11,8 @@ public class GameplayTests
         string screen = Play.Lines("cup 1", "cup 3");
         Assert.Contains("cup 1: . . . 5\n", screen);
         Assert.Contains("cup 3: . 11 11 11\n", screen);
+        PlayCtr.Ins.InitLevelCups(new LevelConfigModel { LevelConfig = new List<CupModel> { new CupModel(new[] { 0, 5, 5, 5 }), new CupModel(new[] { 0, 0, 0, 5 }) } });
+        Assert.Contains("cup 1: . 5 5 5  Up\n", Play.Lines("wait 1", "cup 1"));
     }
 
     [Fact]
