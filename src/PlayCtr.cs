@@ -94,7 +94,7 @@ public class PlayCtr : MonoBehaviour
     private void Start()
     {
         audio_T.isOn = !AudioManager.Get.GetAudioOn_Off();
-        shark_T.isOn = !(PlayerPrefs.GetInt("SharkOn_Off", 1)==1?true:false);
+        shark_T.isOn = PlayerPrefs.GetInt("SharkOn_Off", 1) != 1;
         audio_T.onValueChanged.AddListener((b) =>
         {
             AudioManager.Get.SetAudioOn_Off(!b);
@@ -273,13 +273,13 @@ public class PlayCtr : MonoBehaviour
     {
         recessionStack = new Stack<recession>();
         isSettlement = false;
-        int childCount = topParent.childCount;
-        int childCount1 = bottomParent.childCount;
-        for (int i = 0; i < childCount; i++)
+        int topChildCount = topParent.childCount;
+        int bottomChildCount = bottomParent.childCount;
+        for (int i = 0; i < topChildCount; i++)
         {
             GameObject.Destroy(topParent.GetChild(i).gameObject);
         }
-        for (int i = 0; i < childCount1; i++)
+        for (int i = 0; i < bottomChildCount; i++)
         {
             Destroy(bottomParent.GetChild(i).gameObject);
         }
@@ -340,7 +340,7 @@ public class PlayCtr : MonoBehaviour
         //开始生成试管
         for (int i = 0; i < cups.Count; i++)
         {
-            Cup cup= (GameObject.Instantiate(Resources.Load<GameObject>("Cup"))).GetComponent<Cup>();
+            Cup cup= GameObject.Instantiate(Resources.Load<GameObject>("Cup")).GetComponent<Cup>();
             levelAllCups.Add(cup);
             cup.SetInitialWater(cups[i]);
            
@@ -365,13 +365,11 @@ public class PlayCtr : MonoBehaviour
         int ser = 1;
         for (int l = 0; l < topParent.childCount; l++)
         {
-          Vector3 my_vec = topParent.GetChild(l).GetComponent<Cup>().FlagDefPoint();
-            CreatSerialGo(my_vec, ser++);
+            CreatSerialGo(topParent.GetChild(l).GetComponent<Cup>().FlagDefPoint(), ser++);
         }
         for (int l = 0; l < bottomParent.childCount; l++)
         {
-            Vector3 my_vec = bottomParent.GetChild(l).GetComponent<Cup>().FlagDefPoint();
-            CreatSerialGo(my_vec, ser++);
+            CreatSerialGo(bottomParent.GetChild(l).GetComponent<Cup>().FlagDefPoint(), ser++);
         }
         //保存物体
         if (useSerialGoStack.Count > 0)
@@ -400,7 +398,7 @@ public class PlayCtr : MonoBehaviour
     void layoutCup()
     {
         int count = levelAllCups.Count;
-        bool  ishave_bottomParent= count > 6 ? true : false;
+        bool  ishave_bottomParent= count > 6;
         bottomParent.gameObject.SetActive(ishave_bottomParent);
         int topParent_number = count / 2+count%2;
         for (int i = 0; i < levelAllCups.Count;i++)
@@ -420,8 +418,7 @@ public class PlayCtr : MonoBehaviour
             }
             
         }
-        Vector3 newscale=count > 6 ? Vector2.one : new Vector2(1.2f, 1.2f);
-        bottomParent.parent.localScale = newscale;
+        bottomParent.parent.localScale = count > 6 ? Vector2.one : new Vector2(1.2f, 1.2f);
     }
     /// <summary>
     /// 选择的试管
@@ -468,9 +465,9 @@ public class PlayCtr : MonoBehaviour
         isSettlement = true;
         AudioManager.Get.PlaySound(AudioClipConfig.WinClip);
         StatisticsManager.Get.FinishLevel(DataManager.Get.levelid);
-        StartCoroutine(ch());
+        StartCoroutine(DelayedOpenWinPanel());
     }
-    internal static IEnumerator ch()
+    internal static IEnumerator DelayedOpenWinPanel()
     {
         yield return new WaitForSeconds(2);
 
@@ -506,13 +503,10 @@ public class PlayCtr : MonoBehaviour
         //遍历所有存在的试管顶部水量
         for (int i = 0; i < levelAllCups.Count; i++)
         {
-            int key= levelAllCups[i].CurrModel.TopId( out int valeu);
+            int key= levelAllCups[i].CurrModel.TopId( out int topIndex);
             if (!keys.TryGetValue(key,out List<int> values))
             {
-                List<int> vs = new List<int>();
-                
-                vs.Add(valeu);
-                keys.Add(key, vs);
+                keys.Add(key, new List<int> { topIndex });
                 if (key == 0) return;
 
 
@@ -525,12 +519,12 @@ public class PlayCtr : MonoBehaviour
                 }
                 foreach (int item in values)
                 {
-                    if (item!=1||valeu!=1)
+                    if (item!=1||topIndex!=1)
                     {
                         return;
                     }
                 }
-                keys[key].Add(valeu);
+                keys[key].Add(topIndex);
             }
             
            
@@ -594,23 +588,21 @@ public class PlayCtr : MonoBehaviour
             {
                 return;
             }
-            int _canMoveNum;
-            int shubanshu = 0;
-            bool count = cup.disposeCupModel(selectedCup, (selectedCup, a) =>
+            bool canPour = cup.disposeCupModel(selectedCup, (one, two) =>
             {
-                recessionStack.Push(new recession { one = selectedCup, oneModel = new CupModel(selectedCup.CurrModel.water), two = a, twoModel = new CupModel(a.CurrModel.water) });
-            }, out _canMoveNum, out shubanshu);
-            Debug.Log("可以交换嘛----" + (count ? "可以" : "不可以"));
-            if (count)
+                recessionStack.Push(new recession { one = one, oneModel = new CupModel(one.CurrModel.water), two = two, twoModel = new CupModel(two.CurrModel.water) });
+            }, out int canMoveNum, out int startIndex);
+            Debug.Log("可以交换嘛----" + (canPour ? "可以" : "不可以"));
+            if (canPour)
             {
-                Debug.Log("要倒的水的数量" + _canMoveNum);
+                Debug.Log("要倒的水的数量" + canMoveNum);
                
              
-                selectedCup.Dao(cup, _canMoveNum, shubanshu,()=>
+                selectedCup.Dao(cup, canMoveNum, startIndex,()=>
                 {
                     cup.JiaTu();
                     
-                    cup.Jeishou(_canMoveNum);
+                    cup.Jeishou(canMoveNum);
                 });
                 cup.beiIndex += 1;
                 cup.cupEnum = CupEnum.BeDao;
