@@ -38,10 +38,10 @@ public class Cup : MonoBehaviour
         {
             if (waters == null)
             {
-                waters = new RectTransform[4];
+                waters = new RectTransform[waterMaxNum];
                 for (int i = 0; i < waters.Length; i++)
                 {
-                    waters[i] = transform.Find(string.Format("RotDot/waterParent/water{0}", 4 - i)).GetComponent<RectTransform>();
+                    waters[i] = transform.Find(string.Format("RotDot/waterParent/water{0}", waterMaxNum - i)).GetComponent<RectTransform>();
                 }
             }
             return waters;
@@ -154,7 +154,7 @@ public class Cup : MonoBehaviour
 
         for (int i = 0; i < Waters.Length; i++)
         {
-            Waters[i].gameObject.SetActive(CurrModel.water[i] == 0 ? false : true);
+            Waters[i].gameObject.SetActive(CurrModel.water[i] != 0);
             if (ColorUtility.TryParseHtmlString(ColorTool.ColorConfig[CurrModel.water[i]], out Color color))
             {
                 Waters[i].GetComponent<Image>().color = color;
@@ -182,7 +182,6 @@ public class Cup : MonoBehaviour
                 return false;
             }
         }
-        var source = CurrModel.water[CurrModel.water.Length - 1];
         return true;
     }
 
@@ -258,10 +257,7 @@ public class Cup : MonoBehaviour
                 if (ColorUtility.TryParseHtmlString(ColorTool.ColorConfig[CurrModel.water[i]], out Color color))
                 {
                     Waters[i].GetComponent<Image>().color = color;
-                }
-                if (ColorUtility.TryParseHtmlString(ColorTool.ColorConfig[CurrModel.water[i]], out Color CupLiuColor))
-                {
-                    liu.GetComponent<Image>().color = CupLiuColor;
+                    liu.GetComponent<Image>().color = color;
                 }
                 if (!stay.Contains(Waters[i]))
                 {
@@ -278,7 +274,6 @@ public class Cup : MonoBehaviour
     public void Dao(Cup cup, int _canmoveNum, int _startIndex, Action triggerJeishou)
     {
         cupEnum = CupEnum.Dao;
-        Vector3 vector3 = (daoEndPoint - cup.daoEndPoint);
         // The pivot goes to the corner that faces the target, so the cup turns about its pouring
         // lip.
         GetComponent<RectTransform>().pivot = new Vector2(cup.Panentpoint().x < 0 ? 0 : 1, 1);
@@ -403,15 +398,11 @@ public class Cup : MonoBehaviour
     {
         canMoveNum = 0;
         startIndex = 0;
-        var topId = 0;
-        var topIndex = -1;
-        var id = 0;
-        var index = -1;
         //对比数据
         //找对比对象的最顶部的id
-        topId = CurrModel.TopId(out topIndex);
+        var topId = CurrModel.TopId(out int topIndex);
         //找选中的最顶部ID
-        id = select.CurrModel.TopId(out index);
+        var id = select.CurrModel.TopId(out int index);
         Debug.Log($"目标最顶端的id{topId}---选中的最顶端的Id{id}");
         Debug.Log($"目标最顶端的Index{topIndex}---选中的最顶端的Index{index}");
         // Index 1 means slot 0 is filled, so the target is full.
@@ -435,8 +426,7 @@ public class Cup : MonoBehaviour
         //目标倒进去的数量
         canMoveNum = CurrModel.AddId(id, selectCount);
         //选中的水要减去倒进去的数量
-        var selectRemoveCount = canMoveNum;
-        select.CurrModel.RemoveId(id, selectCount < selectRemoveCount ? selectCount : selectRemoveCount);
+        select.CurrModel.RemoveId(id, selectCount < canMoveNum ? selectCount : canMoveNum);
         return true;
     }
 
