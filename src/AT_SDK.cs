@@ -80,13 +80,13 @@ public class ATSDKManager : UnityDoDesSingle<ATSDKManager>
         // Reward actions run 0.5 seconds later on this component's coroutine and are then cleared,
         // so each registered action fires only once. A second payout within that delay finds the
         // list already emptied.
-        StartCoroutine(dayeAction(() =>
+        StartCoroutine(delayAction(() =>
         {
             rewardAwardAction?.Invoke();
             rewardAwardAction = null;
         }));
     }
-    IEnumerator dayeAction(System.Action action)
+    IEnumerator delayAction(System.Action action)
     {
         yield return new WaitForSeconds(0.5f);
         action();

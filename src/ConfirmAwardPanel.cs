@@ -28,8 +28,7 @@ class ConfirmAwardPanel : BaseUI
     {
         base.Open(data);
        
-          ConfirmAwardPanelData confirmAwardPanelData= data as ConfirmAwardPanelData;
-        awardNum_text.text = confirmAwardPanelData.awardNum.ToString();
+        awardNum_text.text = (data as ConfirmAwardPanelData).awardNum.ToString();
        
 
        

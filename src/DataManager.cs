@@ -57,7 +57,7 @@ public class DataManager
     {
         get
         {
-            return PlayerPrefs.GetInt("recessionNum", 5);
+            return PlayerPrefs.GetInt("recessionNum", recessionDayMaxNum);
         }
         set
         {

@@ -7,7 +7,7 @@ public class StartBeforePanel : BaseUI
     public Button ad_button;
     public Button button;
     public Button back_button;
-    bool  isone;
+    bool  openedBefore;
     public override string UIPrefabName { get; }
     
     public override string UIDescribe { get; }
@@ -47,11 +47,11 @@ public class StartBeforePanel : BaseUI
     public override void Open(BaseUIData data = null)
     {
         base.Open(data);
-       if(isone) DelayedUtility.Get.DelayedFunc(() =>
+       if(openedBefore) DelayedUtility.Get.DelayedFunc(() =>
         {
             ATSDKManager.Get.ShowInterstitial(true);
         }, 0.3f);
-        isone = true;
+        openedBefore = true;
     }
 
     public override void Hide()

@@ -39,10 +39,10 @@ public class UpdatePanel : BaseUI
 
                 jindu.gameObject.SetActive(true);
                 tiao.gameObject.SetActive(false);
-            }, (a) =>
+            }, (progress) =>
             {
-                tiao.value = a;
-                jindu_text.text = ((int)(a * 100)).ToString() + "%";
+                tiao.value = progress;
+                jindu_text.text = ((int)(progress * 100)).ToString() + "%";
             });
 
 
